@@ -68,9 +68,8 @@ namespace TalneNo.Metadata
 		{
 			get
 			{
-				// Read anew on each access in local time with the current culture's default
-				// format, so two reads can differ.
-				return DateTime.Now.ToString();
+				// Read anew on each access in local time, so two reads can differ.
+				return DateTime.Now.ToString(dateTimePattern, System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -1,5 +1,4 @@
 using IBM.XMS;
-using IBM.XMS.MQ;
 using System.Transactions;
 
 namespace TalneNo.Utils
