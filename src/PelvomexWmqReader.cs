@@ -154,7 +154,8 @@ namespace TalneNo
         {
 
             // CreateNew throws IOException if the file already exists. The file is created before
-            // anything is read, so an empty file is left behind when no group arrives.
+            // anything is read, so an empty file is left behind when no group arrives or a part of
+            // it is missing.
             using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(new FileStream(FilePath, System.IO.FileMode.CreateNew, System.IO.FileAccess.ReadWrite)))
             {
                 String Selector = "JMS_IBM_Last_Msg_In_Group=TRUE";
@@ -219,6 +220,7 @@ namespace TalneNo
                     if (CouldNotReceiveAll)
                     {
                         Rollback();
+                        bw.BaseStream.SetLength(0);
                     }
                     else
                     {
@@ -236,7 +238,7 @@ namespace TalneNo
                             LogText("-= MessageEOFException =- " + e.Message);
                         }
 
-                        Commit();
+                        if (Transaction.Current == null) Commit();
                     }
 
                 }
@@ -318,10 +320,11 @@ namespace TalneNo
                 }
 
                 // A missing part is only possible in no-wait mode, since timed receives throw
-                // instead.
+                // instead. The parts gathered so far are dropped.
                 if (CouldNotReceiveAll)
                 {
                     Rollback();
+                    MessageBuffer.Clear();
                 }
                 else
                 {
@@ -341,12 +344,13 @@ namespace TalneNo
                         LogText("-= MessageEOFException =- " + e.Message);
                     }
 
-                    Commit();
+                    if (Transaction.Current == null) Commit();
                 }
 
             }
 
-            // Returns an empty array, never null, when no last-in-group message was found.
+            // Returns an empty array, never null, when no last-in-group message was found or a
+            // part was missing.
             return MessageBuffer.ToArray();
         }
 
@@ -371,6 +375,8 @@ namespace TalneNo
         {
             isListener = true;
             // The listener consumer uses no selector, so it gets every message on the destination.
+            // A consumer of an earlier listener is closed, so only the new listener gets messages.
+            if (cons != null) cons.Close();
             cons = GetConsumer(session, dest);
             cons.MessageListener = messageListener;
         }
@@ -410,12 +416,13 @@ namespace TalneNo
         }
 
         /// <summary>
-        /// Every receive goes through here. The lock keeps concurrent calls from sharing the single
-        /// cons field, since each call replaces it with its own consumer and closes it afterwards.
+        /// Every receive goes through here, under the lock. Each call uses a consumer of its own and
+        /// closes it afterwards; the cons field stays the listener's.
         /// </summary>
         private IMessage ReceiveFromMq(int WaitTime, String Selector, Boolean PartOfGroupedMsg)
         {
             IBM.XMS.IMessage msg = null;
+            IMessageConsumer cons = null;
             lock (lockObj)
             {
                 try
@@ -447,7 +454,8 @@ namespace TalneNo
                         }
                     }
                     // Parts of a grouped message are not committed one by one. The grouped readers
-                    // call Commit or Rollback once for the whole group.
+                    // call Commit or Rollback once for the whole group, or leave the commit to an
+                    // ambient TransactionScope.
                     if (IsTimeToHandleTransaction(msg) && !PartOfGroupedMsg)
                     {
                         Commit();

@@ -133,11 +133,13 @@ namespace TalneNo
     // -------------------------------------------------------------------------
     public byte[] RequestByteMessage(Byte[] Message)
     {
-      // This overload takes no lock, unlike the overload that takes metadata.
-      IMessage ReqMessage = session.CreateBytesMessage();
-      ((IBytesMessage)ReqMessage).WriteBytes(Message);
+      lock (this.lockObj)
+      {
+        IMessage ReqMessage = session.CreateBytesMessage();
+        ((IBytesMessage)ReqMessage).WriteBytes(Message);
       
-      return RequestByteMessage(ReqMessage);
+        return RequestByteMessage(ReqMessage);
+      }
     }
     
     // -------------------------------------------------------------------------

@@ -338,16 +338,19 @@ namespace TalneNo
 
         public void SendTextMessageToVcomGateway(String Message, String VcomPartner, String VcomSendertag, String VCOMDelimiter)
         {
-            IMessage txtMsg = session.CreateTextMessage(Message);
-            txtMsg.JMSDeliveryMode = IBM.XMS.DeliveryMode.Persistent;
-            txtMsg.SetStringProperty("VCOM_Partner_Name", VcomPartner);
-            // Optional gateway properties are omitted entirely when null or empty, rather than
-            // sent as empty values.
-            if (!String.IsNullOrEmpty(VcomSendertag))
-                txtMsg.SetStringProperty("VCOM_Sendertag", VcomSendertag);
-            if (!String.IsNullOrEmpty(VCOMDelimiter))
-                txtMsg.SetStringProperty("VCOM_Delimiter", VCOMDelimiter);
-            SendToWmq(txtMsg);
+            lock (lockObj)
+            {
+                IMessage txtMsg = session.CreateTextMessage(Message);
+                txtMsg.JMSDeliveryMode = IBM.XMS.DeliveryMode.Persistent;
+                txtMsg.SetStringProperty("VCOM_Partner_Name", VcomPartner);
+                // Optional gateway properties are omitted entirely when null or empty, rather than
+                // sent as empty values.
+                if (!String.IsNullOrEmpty(VcomSendertag))
+                    txtMsg.SetStringProperty("VCOM_Sendertag", VcomSendertag);
+                if (!String.IsNullOrEmpty(VCOMDelimiter))
+                    txtMsg.SetStringProperty("VCOM_Delimiter", VCOMDelimiter);
+                SendToWmq(txtMsg);
+            }
         }
 
         /// <summary>

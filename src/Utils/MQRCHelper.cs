@@ -1365,10 +1365,7 @@ namespace TalneNo.Utils
                     msg = "DURABILITY_NOT_ALTERABLE";
                     break;
                 case 2510:
-                    // This case returns text with a trailing remark instead of a bare symbolic
-                    // name. Any caller that compares or parses the returned names will see this
-                    // longer string for 2510.
-                    msg = "TOPIC_NOT_ALTERABLE ? - Not quite sure about this one...";
+                    msg = "TOPIC_NOT_ALTERABLE";
                     break;
                 case 2512:
                     msg = "SUBLEVEL_NOT_ALTERABLE";

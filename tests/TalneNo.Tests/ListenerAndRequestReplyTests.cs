@@ -62,15 +62,24 @@ namespace TalneNo.Tests
             Assert.True(got.TryTake(out string second, 2000));
             Assert.Equal(new[] { "before", "after" }, new[] { first, second });
 
+            // A receive beside the listener leaves the listener's consumer in place.
+            Assert.Null(reader.ReceiveTextMessageWithNoWait());
             reader.RemoveMessageListener();
             writer.SendTextMessage("unheard");
             Assert.Equal("unheard", reader.ReceiveTextMessage(100));
             Assert.Empty(got);
 
-            reader.SetMessageListener(message => got.Add(((ITextMessage)message).Text));
-            writer.SendTextMessage("again");
-            Assert.True(got.TryTake(out string again, 2000));
-            Assert.Equal("again", again);
+            // A listener set again replaces the one before, which then gets nothing.
+            reader.SetMessageListener(message => got.Add("replaced"));
+            BlockingCollection<string> again = new BlockingCollection<string>();
+            reader.SetMessageListener(message => again.Add(((ITextMessage)message).Text));
+            for (int i = 0; i < 10; i++) writer.SendTextMessage("again " + i);
+            for (int i = 0; i < 10; i++)
+            {
+                Assert.True(again.TryTake(out string text, 2000));
+                Assert.Equal("again " + i, text);
+            }
+            Assert.Empty(got);
         }
 
         [Fact]
@@ -144,6 +153,14 @@ namespace TalneNo.Tests
             Assert.Equal(new byte[] { 3, 2, 1 }, client.RequestByteMessage(new byte[] { 1, 2, 3 }));
             Assert.Equal(new byte[] { 5, 4 }, client.RequestByteMessage(new byte[] { 4, 5 }, new PelvomexHeaderMetadata("me", "Bin", "1")));
             Assert.Equal("RequestReply", responder.Requests.ToArray()[1].GetStringProperty(PelvomexHeaderMetadata.PELVOMEX_MESSAGE_EXCHANGE_PATTERN_TAG));
+
+            // Requests from several threads at once, with and without metadata, each get their own reply.
+            Mq.OnFourThreads(200, i =>
+            {
+                byte[] request = new byte[] { (byte)i, 0 };
+                Assert.Equal(new byte[] { 0, (byte)i }, i % 2 == 0 ? client.RequestByteMessage(request)
+                    : client.RequestByteMessage(request, new PelvomexHeaderMetadata("me", "Bin", "1")));
+            });
         }
 
         [Fact]

@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using TalneNo;
 
 namespace TalneNo.Tests
@@ -19,6 +22,20 @@ namespace TalneNo.Tests
         internal static PelvomexWmqConnectionInfo Info(PelvomexWmqConnectionInfo Same, string Queue)
         {
             return new PelvomexWmqConnectionInfo("localhost", Same.QueueManagerName, "SVRCONN", 1414, Queue, Same.ReplyToQueueName, Same.TimeOut);
+        }
+
+        /// <summary>
+        /// Calls Body for 0 to Count - 1, spread over four threads of their own so that the calls
+        /// overlap, and rethrows what any call throws.
+        /// </summary>
+        internal static void OnFourThreads(int Count, Action<int> Body)
+        {
+            Barrier start = new Barrier(4);
+            Task.WaitAll(Enumerable.Range(0, 4).Select(t => Task.Factory.StartNew(() =>
+            {
+                start.SignalAndWait();
+                for (int i = t; i < Count; i += 4) Body(i);
+            }, TaskCreationOptions.LongRunning)).ToArray());
         }
     }
 }

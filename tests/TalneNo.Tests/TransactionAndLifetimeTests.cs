@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using System.Transactions;
 using IBM.XMS;
@@ -47,15 +48,23 @@ namespace TalneNo.Tests
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
             using PelvomexWmqReader other = new PelvomexWmqReader(info);
-            writer.SendGroupedByteMessage(new byte[] { 2 }, MessageUtil.GenerateMsgGroupId(), 2, true);
+            string group = MessageUtil.GenerateMsgGroupId();
+            writer.SendGroupedByteMessage(new byte[] { 1 }, group, 1, false);
+            writer.SendGroupedByteMessage(new byte[] { 3 }, group, 3, true);
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
 
+            // Part 2 is missing: no part of the group is handed on, and all go back on the queue.
             using (PelvomexWmqReader reader = new PelvomexWmqReader(info, true))
             {
                 Assert.Empty(reader.ReceiveGroupedByteMessage(-1));
+                reader.ReceiveGroupedByteMessage(path, -1);
+                Assert.Empty(File.ReadAllBytes(path));
                 Assert.Throws<PelvomexTimeoutException>(() => reader.ReceiveGroupedByteMessage(50));
                 Assert.ThrowsAny<Exception>(() => reader.ReceiveTextMessageWithNoWait());
             }
-            Assert.Equal(new byte[] { 2 }, other.ReceiveByteMessageWithNoWait());
+            File.Delete(path);
+            Assert.NotNull(other.ReceiveMessage(-1, "JMSXGroupSeq = 1"));
+            Assert.NotNull(other.ReceiveMessage(-1, "JMSXGroupSeq = 3"));
         }
 
         [Fact]
@@ -98,6 +107,14 @@ namespace TalneNo.Tests
                 scope.Complete();
             }
             Assert.Null(reader.ReceiveTextMessageWithNoWait());
+
+            // A group received in a scope left without Complete goes back on the queue as well.
+            writer.SendGroupedByteMessage(new byte[] { 1, 2 }, 1);
+            using (new TransactionScope())
+            {
+                Assert.Equal(new byte[] { 1, 2 }, reader.ReceiveGroupedByteMessage(-1));
+            }
+            Assert.Equal(new byte[] { 1, 2 }, reader.ReceiveGroupedByteMessage(-1));
         }
 
         [Fact]

@@ -255,6 +255,14 @@ namespace TalneNo.Tests
             Assert.Equal("Partner", bare.GetStringProperty("VCOM_Partner_Name"));
             Assert.Null(bare.GetStringProperty("VCOM_Sendertag"));
             Assert.Null(bare.GetStringProperty("VCOM_Delimiter"));
+
+            // Gateway sends share the writer's producer with the other sends of other threads.
+            Mq.OnFourThreads(1000, i =>
+            {
+                if (i % 4 != 0) writer.SendTextMessageToVcomGateway("gateway", "Partner", null, null);
+                else writer.SendTextMessage("plain");
+            });
+            Assert.Equal(1000, Enumerable.Range(0, 1000).Count(i => reader.ReceiveMessage(-1, null) != null));
         }
 
         [Fact]
