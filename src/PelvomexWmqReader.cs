@@ -73,15 +73,15 @@ namespace TalneNo
         }
         public String ReceiveTextMessage(int WaitTime, String CorrelationID)
         {
-            String SelectorCorellation = null;
+            String CorrelationSelector = null;
             if (CorrelationID != null)
             {
-                SelectorCorellation = "JMSCorrelationID = '" + EscapeSelectorValue(CorrelationID) + "'";
+                CorrelationSelector = "JMSCorrelationID = '" + EscapeSelectorValue(CorrelationID) + "'";
             }
 
             // Only a null selector consumes whatever message is next. An empty correlation id
             // still adds a filter.
-            IBM.XMS.IMessage msg = ReceiveFromMq(WaitTime, SelectorCorellation, false);
+            IBM.XMS.IMessage msg = ReceiveFromMq(WaitTime, CorrelationSelector, false);
             string txtMsg = null;
             if (msg != null)
             {
@@ -127,13 +127,13 @@ namespace TalneNo
         /// <returns>Byte[] array containing the read message</returns>
         public Byte[] ReceiveByteMessage(int WaitTime, String CorrelationID)
         {
-            String SelectorCorellation = null;
+            String CorrelationSelector = null;
             if (CorrelationID != null)
             {
-                SelectorCorellation = "JMSCorrelationID = '" + EscapeSelectorValue(CorrelationID) + "'";
+                CorrelationSelector = "JMSCorrelationID = '" + EscapeSelectorValue(CorrelationID) + "'";
             }
 
-            IBM.XMS.IMessage msg = ReceiveFromMq(WaitTime, SelectorCorellation, false);
+            IBM.XMS.IMessage msg = ReceiveFromMq(WaitTime, CorrelationSelector, false);
             byte[] msgArray = null;
             if (msg != null)
             {
@@ -179,14 +179,14 @@ namespace TalneNo
 
                     for (int i = 1; i < iLast && !CouldNotReceiveAll; i++)
                     {
-                        String MurSelector = "JMSXGroupID='" + EscapeSelectorValue(GroupId) + "' AND JMSXGroupSeq=" + i;
+                        String PartSelector = "JMSXGroupID='" + EscapeSelectorValue(GroupId) + "' AND JMSXGroupSeq=" + i;
 
                         if (CorrelationId != null)
                         {
-                            MurSelector += " AND JMSCorrelationID='" + EscapeSelectorValue(CorrelationId) + "'";
+                            PartSelector += " AND JMSCorrelationID='" + EscapeSelectorValue(CorrelationId) + "'";
                         }
 
-                        LogText("Get message with selector: " + MurSelector);
+                        LogText("Get message with selector: " + PartSelector);
                         // With iLast = 4 this runs at i = 3, before the final middle part is
                         // received. When iLast is 1 the loop body never runs, so the flag is not
                         // set here.
@@ -198,14 +198,14 @@ namespace TalneNo
                         // With WaitTime of 0 or more, a missing part throws a timeout instead of
                         // returning null. The rollback branch below is reached only in no-wait
                         // mode.
-                        IBM.XMS.IMessage mur = ReceiveFromMq(WaitTime, MurSelector, true);
-                        if (mur != null)
+                        IBM.XMS.IMessage mPart = ReceiveFromMq(WaitTime, PartSelector, true);
+                        if (mPart != null)
                         {
-                            LogText("Received one message with " + ((IBytesMessage)mur).BodyLength + " bytes");
+                            LogText("Received one message with " + ((IBytesMessage)mPart).BodyLength + " bytes");
 
-                            long len = ((IBytesMessage)mur).BodyLength;
+                            long len = ((IBytesMessage)mPart).BodyLength;
                             byte[] b = new byte[len];
-                            ((IBytesMessage)mur).ReadBytes(b);
+                            ((IBytesMessage)mPart).ReadBytes(b);
                             bw.Write(b);
                         }
                         else
@@ -281,14 +281,14 @@ namespace TalneNo
 
                 for (int i = 1; i < iLast && !CouldNotReceiveAll; i++)
                 {
-                    String MurSelector = "JMSXGroupID='" + EscapeSelectorValue(GroupId) + "' AND JMSXGroupSeq=" + i;
+                    String PartSelector = "JMSXGroupID='" + EscapeSelectorValue(GroupId) + "' AND JMSXGroupSeq=" + i;
 
                     if (CorrelationId != null)
                     {
-                        MurSelector += " AND JMSCorrelationID='" + EscapeSelectorValue(CorrelationId) + "'";
+                        PartSelector += " AND JMSCorrelationID='" + EscapeSelectorValue(CorrelationId) + "'";
                     }
 
-                    LogText("Get message: " + MurSelector);
+                    LogText("Get message: " + PartSelector);
 
                     // With iLast = 4 this runs at i = 3, before the final middle part is received.
                     if (i + 1 == iLast)
@@ -296,18 +296,18 @@ namespace TalneNo
                         LogText("Reading last message in group");
                         endTransactionScope = true;
                     }
-                    IBM.XMS.IMessage mur = ReceiveFromMq(WaitTime, MurSelector, true);
+                    IBM.XMS.IMessage mPart = ReceiveFromMq(WaitTime, PartSelector, true);
 
-                    if (mur != null)
+                    if (mPart != null)
                     {
-                        LogText("Received one message with " + ((IBytesMessage)mur).BodyLength + " bytes");
+                        LogText("Received one message with " + ((IBytesMessage)mPart).BodyLength + " bytes");
 
-                        long len = ((IBytesMessage)mur).BodyLength;
+                        long len = ((IBytesMessage)mPart).BodyLength;
                         int j;
                         // Copies one byte at a time into the list, so len bytes cost len ReadByte
                         // calls.
                         for (j = 0; j < len; j++)
-                            MessageBuffer.Add(((IBytesMessage)mur).ReadByte());
+                            MessageBuffer.Add(((IBytesMessage)mPart).ReadByte());
 
                         LogText("Num Bytes written: " + j);
 

@@ -223,14 +223,14 @@ namespace TalneNo
         // The reply is matched by a message selector on JMSCorrelationID, so the replier must copy
         // the request's JMSMessageID into the reply's correlation ID. The message ID is read after
         // Send because it is assigned when the message is sent.
-        String CorrelationID = "JMSCorrelationID = '" + Message.JMSMessageID + "'";
+        String CorrelationSelector = "JMSCorrelationID = '" + Message.JMSMessageID + "'";
 
         // In a transacted session the request is only delivered on commit, so this commit must
         // come before waiting for the reply. Otherwise the replier never sees the request and the
         // receive always times out.
         Commit();
 
-        cons = GetConsumer(session, theReplyDest, CorrelationID);
+        cons = GetConsumer(session, theReplyDest, CorrelationSelector);
 
         // Receive the response
         IMessage ReplyMsg = cons.Receive(connInfo.TimeOut);
