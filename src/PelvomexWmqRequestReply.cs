@@ -95,7 +95,7 @@ namespace TalneNo
       {
         // The metadata object passed in is changed, so its MsgExchangePattern stays "RequestReply"
         // after the call.
-        Metadata.MsgExchangePattern = "RequestReply";
+        Metadata.MsgExchangePattern = PelvomexMessageExchangePatterns.REQUEST_REPLY;
         strRes = this.RequestTextMessage(GetPelvomexPreparedMessage(session.CreateTextMessage(Message), Metadata));  // Create PELVOMEX prepared textmessage
       }
 	
@@ -153,7 +153,7 @@ namespace TalneNo
 		  {
 		    // As with text requests, the caller's metadata is left with MsgExchangePattern set to
 		    // "RequestReply".
-		    Metadata.MsgExchangePattern = "RequestReply";
+		    Metadata.MsgExchangePattern = PelvomexMessageExchangePatterns.REQUEST_REPLY;
 		    // Metadata is applied before the body is written. The body is written with WriteBytes.
 		    IMessage ReqMessage = GetPelvomexPreparedMessage(session.CreateBytesMessage(), Metadata);
 		    ((IBytesMessage)ReqMessage).WriteBytes(Message);
