@@ -445,7 +445,7 @@ namespace TalneNo
                     }
                     else
                     {
-                        msg = cons.Receive((long)WaitTime);
+                        msg = cons.Receive(WaitTime);
                         // A timed receive never returns null to the caller: a null result becomes
                         // PelvomexTimeoutException. Only the no-wait path can hand back null.
                         if (msg == null)
@@ -474,8 +474,7 @@ namespace TalneNo
                     // exception text is appended. The original exception is kept as the inner
                     // exception.
                     if (e.LinkedException != null) ErrorMsg = ErrorMsg + " LinkedException: " + e.LinkedException.Message;
-                    Exception ret = new Exception(ErrorMsg, e);
-                    throw (ret);
+                    throw new Exception(ErrorMsg, e);
                 }
                 catch (Exception e)
                 {
@@ -484,7 +483,7 @@ namespace TalneNo
                         Rollback();
                         Dispose();
                     }
-                    throw (e);
+                    throw e;
                 }
                 finally
                 {

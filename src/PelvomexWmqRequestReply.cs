@@ -35,8 +35,7 @@ namespace TalneNo
         // exception's message.
         if (e.LinkedException != null) strErrorMsg += " LinkedException: " + e.LinkedException.Message;
         
-        Exception rethrowE = new Exception(strErrorMsg, e);
-        throw rethrowE;
+        throw new Exception(strErrorMsg, e);
       }
       catch (Exception e)
       {
@@ -66,12 +65,8 @@ namespace TalneNo
     // -------------------------------------------------------------------------
     public string RequestTextMessage(String Message)
     {
-      String strRes = null;
-      
       lock (this.lockObj)
-		    strRes = this.RequestTextMessage(session.CreateTextMessage(Message));  // Create standard textmessage
-
-      return strRes;
+		    return this.RequestTextMessage(session.CreateTextMessage(Message));  // Create standard textmessage
     }
     
     // -------------------------------------------------------------------------
@@ -89,17 +84,13 @@ namespace TalneNo
     // -------------------------------------------------------------------------
     public string RequestTextMessage(String Message, IPelvomexHeaderMetadata Metadata)
     {
-      String strRes = null;
-      
       lock (this.lockObj)
       {
         // The metadata object passed in is changed, so its MsgExchangePattern stays "RequestReply"
         // after the call.
         Metadata.MsgExchangePattern = PelvomexMessageExchangePatterns.REQUEST_REPLY;
-        strRes = this.RequestTextMessage(GetPelvomexPreparedMessage(session.CreateTextMessage(Message), Metadata));  // Create PELVOMEX prepared textmessage
+        return this.RequestTextMessage(GetPelvomexPreparedMessage(session.CreateTextMessage(Message), Metadata));  // Create PELVOMEX prepared textmessage
       }
-	
-      return strRes;
     }
 
     // -------------------------------------------------------------------------
@@ -147,8 +138,6 @@ namespace TalneNo
     // -------------------------------------------------------------------------
     public byte[] RequestByteMessage(Byte[] Message, IPelvomexHeaderMetadata Metadata)
     {
-      byte[] theReply;
-      
       lock (this.lockObj)
 		  {
 		    // As with text requests, the caller's metadata is left with MsgExchangePattern set to
@@ -158,10 +147,8 @@ namespace TalneNo
 		    IMessage ReqMessage = GetPelvomexPreparedMessage(session.CreateBytesMessage(), Metadata);
 		    ((IBytesMessage)ReqMessage).WriteBytes(Message);
     		
-		    theReply = RequestByteMessage(ReqMessage);
+		    return RequestByteMessage(ReqMessage);
 		  }
-
-		  return theReply;
     }
       
     // -------------------------------------------------------------------------
@@ -169,12 +156,8 @@ namespace TalneNo
     // -------------------------------------------------------------------------
     private IDestination GetReplyDestination()
     {
-      IDestination ReplyDest;
-      
       lock (this.lockObj)
-        ReplyDest = CreateDestination(session, connInfo.QueueManagerName, connInfo.ReplyToQueueName);
-        
-      return ReplyDest;
+        return CreateDestination(session, connInfo.QueueManagerName, connInfo.ReplyToQueueName);
     }
 
     // -------------------------------------------------------------------------
@@ -188,8 +171,7 @@ namespace TalneNo
       // whole body is read in one call.
       if (ReplyMsg != null && ReplyMsg is IBytesMessage)
       {
-        Byte[] reply = null;
-        reply = new Byte[((IBytesMessage)ReplyMsg).BodyLength];
+        Byte[] reply = new Byte[((IBytesMessage)ReplyMsg).BodyLength];
         ((IBytesMessage)ReplyMsg).ReadBytes(reply);
         return reply;
       }
@@ -216,7 +198,7 @@ namespace TalneNo
         // method always expires after a time limit. The default is 5 * 60 * 1000 = 300000 ms.
         if (TimeToLive == 0)
           myTimeToLive = DEFAULT_TIME_TO_LIVE;
-        else myTimeToLive = TimeToLive;;
+        else myTimeToLive = TimeToLive;
         
         prod.Send(Message, DeliveryMode, Priority, myTimeToLive);
 
@@ -264,8 +246,7 @@ namespace TalneNo
       	}
         Dispose();
 
-        Exception rethrowE = new Exception(strErrorMsg, e);
-        throw rethrowE;
+        throw new Exception(strErrorMsg, e);
       }
       catch (Exception e)
       {

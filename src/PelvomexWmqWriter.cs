@@ -41,126 +41,106 @@ namespace TalneNo
         
         public String SendTextMessage(String Message)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 IMessage newMsg = session.CreateTextMessage(Message);
                 SendToWmq(newMsg);
                 // The message id is read after the send, which is when it is assigned.
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendTextMessage(ITextMessage TextMessage)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 SendToWmq(TextMessage);
-                retVal = TextMessage.JMSMessageID;
+                return TextMessage.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendTextMessage(String Message, IPelvomexHeaderMetadata Metadata)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 IMessage newMsg = session.CreateTextMessage(Message);
                 SendToWmq(GetPelvomexPreparedMessage(newMsg, Metadata));
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendTextMessage(ITextMessage TextMessage, IPelvomexHeaderMetadata Metadata)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 SendToWmq(GetPelvomexPreparedMessage(TextMessage, Metadata));
-                retVal = TextMessage.JMSMessageID;
+                return TextMessage.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendTextMessage(String Message, String CorrelationId)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 IMessage newMsg = session.CreateTextMessage(Message);
                 newMsg.JMSCorrelationID = CorrelationId;
                 SendToWmq(newMsg);
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendByteMessage(byte[] Message)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 IMessage newMsg = session.CreateBytesMessage();
                 ((IBytesMessage)newMsg).WriteBytes(Message);
                 SendToWmq(newMsg);
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendByteMessage(IBytesMessage BytesMessage)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 SendToWmq(BytesMessage);
-                retVal = BytesMessage.JMSMessageID;
+                return BytesMessage.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendByteMessage(byte[] Message, String CorrelationId)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 IMessage newMsg = session.CreateBytesMessage();
                 ((IBytesMessage)newMsg).WriteBytes(Message);
                 newMsg.JMSCorrelationID = CorrelationId;
                 SendToWmq(newMsg);
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendByteMessage(byte[] Message, IPelvomexHeaderMetadata Metadata)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 // The metadata is applied to the empty message before the body is written.
                 IMessage newMsg = GetPelvomexPreparedMessage(session.CreateBytesMessage(), Metadata);
                 ((IBytesMessage)newMsg).WriteBytes(Message);
                 SendToWmq(newMsg);
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendByteMessage(IBytesMessage BytesMessage, IPelvomexHeaderMetadata Metadata)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 IMessage newMsg = GetPelvomexPreparedMessage(BytesMessage, Metadata);
                 SendToWmq(newMsg);
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public String SendGroupedByteMessage(byte[] Message, String MsgGroupId, int MsgSequenceNo, bool IsLastMsg)
@@ -175,7 +155,6 @@ namespace TalneNo
 
         public String SendGroupedByteMessage(byte[] Message, String CorrelationId, String MsgGroupId, int MsgSequenceNo, bool IsLastMsg, IPelvomexHeaderMetadata Metadata)
         {
-            String retVal = null;
             lock (lockObj)
             {
                 IBytesMessage newMsg = null;
@@ -210,9 +189,8 @@ namespace TalneNo
                 }
 
                 SendToWmq(newMsg);
-                retVal = newMsg.JMSMessageID;
+                return newMsg.JMSMessageID;
             }
-            return retVal;
         }
 
         public void SendGroupedByteMessage(byte[] Message, int MaxNoBytesPerMsg)
@@ -307,7 +285,7 @@ namespace TalneNo
 
                 // An empty file makes Read return 0 at once, so no message is sent and no last
                 // flag is ever set.
-                while ((bytesRead = fs.Read(buffer, 0, (int)MaxNoBytesPerMsg)) > 0)
+                while ((bytesRead = fs.Read(buffer, 0, MaxNoBytesPerMsg)) > 0)
                 {
                     totalBytesRead += bytesRead;
 
@@ -405,8 +383,7 @@ namespace TalneNo
                 {
                     msg = msg + " LinkedException: " + ex.LinkedException.Message;
                 }
-                Exception newEx = new Exception(msg, ex);
-                throw newEx;
+                throw new Exception(msg, ex);
             }
             catch (Exception e)
             {
