@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Transactions;
 
-using System.Collections;
 using IBM.XMS;
 using TalneNo.Exceptions;
 using TalneNo.Base;

@@ -1,6 +1,4 @@
 using System;
-using System.Transactions;
-using TalneNo;
 using TalneNo.Base;
 using TalneNo.Metadata;
 using TalneNo.Exceptions;

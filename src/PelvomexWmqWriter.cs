@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using IBM.XMS;
 using TalneNo.Base;
 using TalneNo.Metadata;

@@ -1,6 +1,3 @@
-using IBM.XMS;
-using System.Transactions;
-
 namespace TalneNo.Utils
 {
     /// <summary>

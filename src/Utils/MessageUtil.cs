@@ -1,6 +1,4 @@
 using System;
-using IBM.XMS;
-using TalneNo.Metadata;
 
 namespace TalneNo.Utils
 {
