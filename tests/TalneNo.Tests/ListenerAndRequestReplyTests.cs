@@ -49,7 +49,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J12_AListenerGetsEachMessageUntilItIsRemoved()
+        public void AListenerGetsEachMessageUntilItIsRemoved()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -83,7 +83,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J12_TheExceptionListenerGetsAsynchronousErrorsUntilItIsRemoved()
+        public void TheExceptionListenerGetsAsynchronousErrorsUntilItIsRemoved()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -109,7 +109,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J13_ARequestGetsTheTextReplyToItsOwnMessageId()
+        public void ARequestGetsTheTextReplyToItsOwnMessageId()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using Responder responder = new Responder(info, false);
@@ -132,7 +132,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J13_WithoutAResponderTheRequestTimesOut()
+        public void WithoutAResponderTheRequestTimesOut()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             info.TimeOut = 200;
@@ -145,7 +145,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J14_ARequestGetsTheBytesReply()
+        public void ARequestGetsTheBytesReply()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using Responder responder = new Responder(info, false);
@@ -164,7 +164,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J13_AReplyToAnotherRequestIsLeftAndAReplyOfTheOtherKindGivesNull()
+        public void AReplyToAnotherRequestIsLeftAndAReplyOfTheOtherKindGivesNull()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter stray = new PelvomexWmqWriter(Mq.Info(info, "REPLY"));

@@ -12,7 +12,7 @@ namespace TalneNo.Tests
     public class TransactionAndLifetimeTests
     {
         [Fact]
-        public void J15_TransactedSendsAndReceivesAreCommittedAsTheyHappen()
+        public void TransactedSendsAndReceivesAreCommittedAsTheyHappen()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqReader other = new PelvomexWmqReader(info);
@@ -28,7 +28,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J15_TheGroupOfATransactedWriterAppearsWhenItsLastPartIsSent()
+        public void TheGroupOfATransactedWriterAppearsWhenItsLastPartIsSent()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info, true);
@@ -43,7 +43,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J15_AFailedGroupedReceiveRollsBack()
+        public void AFailedGroupedReceiveRollsBack()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -68,7 +68,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J15_AFailedSendRollsBackTheGroup()
+        public void AFailedSendRollsBackTheGroup()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqReader reader = new PelvomexWmqReader(info);
@@ -82,7 +82,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J16_ATransactionScopeDecidesForSendsAndReceives()
+        public void ATransactionScopeDecidesForSendsAndReceives()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info, true);
@@ -118,7 +118,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J17_AMessageKeepsItsSettingsAndExpiresAfterItsTimeToLive()
+        public void AMessageKeepsItsSettingsAndExpiresAfterItsTimeToLive()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -142,7 +142,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J18_AfterCloseConnectionOrDisposeNothingIsSentOrReceived()
+        public void AfterCloseConnectionOrDisposeNothingIsSentOrReceived()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -163,7 +163,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J19_ReasonCodesHaveTheirSymbolicNames()
+        public void ReasonCodesHaveTheirSymbolicNames()
         {
             Assert.Equal("NONE", MQRCHelper.MQReasonCodeMsg(0));
             Assert.Equal("BACKED_OUT", MQRCHelper.MQReasonCodeMsg(2003));

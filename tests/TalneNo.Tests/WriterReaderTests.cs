@@ -22,7 +22,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J1_EverySettingReachesTheConnectionAndToStringHidesThePassword()
+        public void EverySettingReachesTheConnectionAndToStringHidesThePassword()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             info.UserId = "user";
@@ -51,7 +51,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J1_HostPortConstructorPutsEachArgumentInItsPlace()
+        public void HostPortConstructorPutsEachArgumentInItsPlace()
         {
             using ConnectionOf writer = new ConnectionOf("host1", 1415, "QMARGS", "ARGQ", "CHAN");
             using PelvomexWmqReader reader = new PelvomexWmqReader("host1", 1415, "QMARGS", "ARGQ", "CHAN");
@@ -64,7 +64,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J1_TraceWritesLogLinesOnlyWhileEnabled()
+        public void TraceWritesLogLinesOnlyWhileEnabled()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -86,7 +86,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J2_TextComesBackInEveryReceiveForm()
+        public void TextComesBackInEveryReceiveForm()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -112,7 +112,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public async Task J2_BlockingReceiveWaitsForALaterSend()
+        public async Task BlockingReceiveWaitsForALaterSend()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -125,7 +125,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J3_BytesComeBackWholeInEveryReceiveForm()
+        public void BytesComeBackWholeInEveryReceiveForm()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -152,7 +152,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J4_MetadataTravelsWithTextBytesAndGroups()
+        public void MetadataTravelsWithTextBytesAndGroups()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -178,7 +178,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J5_AByteArraySplitIntoAGroupComesBackInOrder()
+        public void AByteArraySplitIntoAGroupComesBackInOrder()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -196,7 +196,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J6_AFileSentAsAGroupIsWrittenToAnEqualFile()
+        public void AFileSentAsAGroupIsWrittenToAnEqualFile()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -219,7 +219,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J7_PartsTheCallerSendsAreReassembledByGroupAndCorrelationId()
+        public void PartsTheCallerSendsAreReassembledByGroupAndCorrelationId()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -238,7 +238,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J8_VcomGatewayPropertiesAreSetOnlyWhenGiven()
+        public void VcomGatewayPropertiesAreSetOnlyWhenGiven()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -266,7 +266,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J9_CorrelationIdAndReplyQueueAreOnEveryLaterSend()
+        public void CorrelationIdAndReplyQueueAreOnEveryLaterSend()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -286,7 +286,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J10_RawReceiveReturnsTheMessageThatMatchesTheSelector()
+        public void RawReceiveReturnsTheMessageThatMatchesTheSelector()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqWriter writer = new PelvomexWmqWriter(info);
@@ -308,7 +308,7 @@ namespace TalneNo.Tests
         }
 
         [Fact]
-        public void J11_AnEmptyQueueGivesNothingAtOnceAndTimesOutWhenWaited()
+        public void AnEmptyQueueGivesNothingAtOnceAndTimesOutWhenWaited()
         {
             PelvomexWmqConnectionInfo info = Mq.Info();
             using PelvomexWmqReader reader = new PelvomexWmqReader(info);
